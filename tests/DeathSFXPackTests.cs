@@ -1,4 +1,6 @@
+using System.Reflection;
 using Celeste;
+using Celeste.Mod;
 using Celeste.Mod.DeathSFXPack;
 using Xunit;
 using static Celeste.Mod.DeathSFXPack.DeathSFXPackModule;
@@ -60,5 +62,27 @@ public class DeathSFXPackTests : IDisposable
         Settings.DeathSoundEffect = 3;
         module.Unload();
         Plays(Death);
+    }
+
+    [Fact]
+    public void SlidersShowEverySoundAndWriteTheirOwnSetting()
+    {
+        var menu = new TextMenu();
+        Settings.CreateDeathSoundEffectEntry(menu, false);
+        Settings.CreateGoldenDeathSoundEffectEntry(menu, false);
+        var (death, golden) = (menu[0], menu[1]);
+        Assert.Equal(("Death Sound Effect", "Golden Death Sound Effect"), (death.Label, golden.Label));
+        Assert.Equal((0, 13), (death.Min, death.Max));
+        Assert.All(Enumerable.Range(0, 14), i => Assert.DoesNotContain("[", death.Values(i)));
+        death.Move(4);
+        golden.Move(5);
+        Assert.Equal(("Bell", 4, 5), (death.Shown, Settings.DeathSoundEffect, Settings.GoldenDeathSoundEffect));
+    }
+
+    [Fact]
+    public void OptionLabelsHaveTheirLines()
+    {
+        foreach (var attribute in typeof(DeathSFXPackModuleSettings).GetProperties().SelectMany(property => property.GetCustomAttributes()))
+            Assert.DoesNotContain("[", Dialog.Clean(attribute is SettingNameAttribute name ? name.Name : ((SettingSubTextAttribute) attribute).Description));
     }
 }
