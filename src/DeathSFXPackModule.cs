@@ -1,7 +1,6 @@
 using Celeste.Mod;
 using Microsoft.Xna.Framework;
 using System;
-using static Celeste.Mod.DeathSFXPack.DeathSFXPackModule;
 
 namespace Celeste.Mod.DeathSFXPack;
 
@@ -34,7 +33,7 @@ public class DeathSFXPackModule : EverestModule
     }
     #endregion
 
-    #region Variables
+    #region Hooks
     public static FMOD.Studio.EventInstance PlayCustomSound(On.Celeste.Audio.orig_CreateInstance orig, string path, Vector2? position)
     {
         // Zero is Default, which keeps the game's own sound.
