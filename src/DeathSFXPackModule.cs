@@ -36,9 +36,9 @@ public class DeathSFXPackModule : EverestModule
     #region Hooks
     public static FMOD.Studio.EventInstance PlayCustomSound(On.Celeste.Audio.orig_CreateInstance orig, string path, Vector2? position)
     {
-        // Zero is Default, which keeps the game's own sound.
+        // Default keeps the game's own sound.
         if (
-            Settings.DeathSoundEffect != 0 &&
+            Settings.DeathSoundEffect != (int) DeathSounds.Default &&
             path == "event:/char/madeline/death"
         )
         {
@@ -48,7 +48,7 @@ public class DeathSFXPackModule : EverestModule
         }
         if (
             // Change for golden berry death sfx
-            Settings.GoldenDeathSoundEffect != 0 &&
+            Settings.GoldenDeathSoundEffect != (int) DeathSounds.Default &&
             path == "event:/new_content/char/madeline/death_golden"
         )
         {
